@@ -20,7 +20,6 @@ public class AbilityDropBomb : MonoBehaviour {
 		{
 			mousePosition = new Vector2 (Camera.main.ScreenToWorldPoint (Input.mousePosition).x, Camera.main.ScreenToWorldPoint (Input.mousePosition).y);
 			Debug.Log ("Mousepos" + mousePosition);
-			mousePosition = target.position;
 			DropBomb ();	
 
 

@@ -49,10 +49,11 @@ public class Bullet : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // If the target is gone, the bullet explodes where it is.
+        // If the target is gone, the bullet explodes where it is and goes back to the pool.
         if(target == null)
         {
             Explode();
+            gameObject.SetActive(false);
             return;
         }
 

@@ -275,8 +275,8 @@ public class GameManager : MonoBehaviour
 
         User01SaveData starsUser = JsonUtility.FromJson<User01SaveData>(jsonString);
 
-        // HP tiers: at least 475 gives 3 stars and 250 points, 251 to 450 gives 2 stars and 150, 1
-        // to 250 gives 1 star and 100. HP between 451 and 474, or 250.x, matches no tier.
+        // HP tiers: at least 475 gives 3 stars and 250 points, 251 to under 475 gives 2 stars and
+        // 150, 1 to under 251 gives 1 star and 100.
         if (Base.BaseHP >= 475)
         {
             Star1.SetActive(true);
@@ -289,7 +289,7 @@ public class GameManager : MonoBehaviour
 
         }
 
-        else if (Base.BaseHP <= 450  && Base.BaseHP >= 251)
+        else if (Base.BaseHP >= 251)
         {
             Star1.SetActive(true);
             
@@ -298,7 +298,7 @@ public class GameManager : MonoBehaviour
 
         }
 
-        else if (Base.BaseHP <= 250 && Base.BaseHP >= 1)
+        else if (Base.BaseHP >= 1)
         {
             Star1.SetActive(true);
             TotalTechPoints += 100;

@@ -53,6 +53,7 @@ public class Heath : MonoBehaviour
         // Both spawners' counters drop, whichever spawner is running.
         WaveSpawner.EnemiesAlive--;
         WaveSpawnerSurvival.EnemiesAlive--;
+        StartCoroutine(KillOnAnimationEnd());
 
     }
 

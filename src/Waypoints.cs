@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class wavepoints : MonoBehaviour
+public class Waypoints : MonoBehaviour
 {
     public static Transform[] points;
 

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts a fresh scene on its own copy of the shipped StreamingAssets, and builds its
+/// objects as a scene file would: fields set before the object wakes.
+/// </summary>
+public abstract class Scene : IDisposable
+{
+    protected readonly string saves;
+
+    protected Scene()
+    {
+        Host.NewScene();
+        saves = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(saves);
+        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "StreamingAssets")))
+            File.Copy(file, Path.Combine(saves, Path.GetFileName(file)));
+        Host.SetStreamingAssetsPath(saves);
+    }
+
+    public void Dispose()
+    {
+        Host.NewScene();
+        Directory.Delete(saves, true);
+    }
+
+    protected string Save(string file) => File.ReadAllText(Path.Combine(saves, file));
+    protected void Save(string file, string json) => File.WriteAllText(Path.Combine(saves, file), json);
+
+    /// <summary>
+    /// Adds T to a new object, fills its unset inspector references with plain new objects (a GameObject
+    /// gets a SpriteRenderer and an Image), lets setup set the rest, then wakes it.
+    /// </summary>
+    protected static T Build<T>(Action<T> setup = null, GameObject on = null) where T : Component
+    {
+        GameObject go = on ?? new GameObject(typeof(T).Name);
+        bool wasActive = go.activeSelf;
+        go.SetActive(false);
+        T script = go.AddComponent<T>();
+        Wire(script);
+        setup?.Invoke(script);
+        go.SetActive(wasActive);
+        return script;
+    }
+
+    protected static void Wire(object script)
+    {
+        foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (f.IsDefined(typeof(HideInInspector)) || f.GetValue(script) is UnityEngine.Object existing && existing != null) continue;
+            Type t = f.FieldType;
+            object made = null;
+            if (t == typeof(GameObject)) made = Plain(f.Name);
+            else if (t == typeof(Transform)) made = new GameObject(f.Name).transform;
+            else if (t == typeof(Collider2D) || t == typeof(BoxCollider2D)) made = new GameObject(f.Name).AddComponent<BoxCollider2D>();
+            else if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Host).Assembly && !t.IsAbstract)
+                made = new GameObject(f.Name).AddComponent(t);
+            if (made != null) f.SetValue(script, made);
+        }
+    }
+
+    protected static GameObject Plain(string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<Image>();
+        return go;
+    }
+
+    protected static GameObject Prefab(string name, params Type[] components)
+    {
+        GameObject prefab = Host.Prefab(name);
+        foreach (Type t in components) prefab.AddComponent(t);
+        return prefab;
+    }
+
+    protected static Camera MainCamera()
+    {
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.transform.position = new Vector3(0, 0, -10);
+        return cam.AddComponent<Camera>();
+    }
+
+    protected static BoxCollider2D Collider(GameObject go, bool trigger, float size = 1f)
+    {
+        var c = go.AddComponent<BoxCollider2D>();
+        c.isTrigger = trigger;
+        c.size = new Vector2(size, size);
+        return c;
+    }
+}
