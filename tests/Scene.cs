@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -35,8 +36,55 @@ public abstract class Scene : IDisposable
     protected void Save(string file, string json) => File.WriteAllText(Path.Combine(saves, file), json);
 
     /// <summary>
-    /// Adds T to a new object, fills its unset inspector references with plain new objects (a GameObject
-    /// gets a SpriteRenderer and an Image), lets setup set the rest, then wakes it.
+    /// Sets one key of a save file in this test's StreamingAssets.
+    /// </summary>
+    protected void SetSave(string file, string key, object value)
+    {
+        JsonNode json = JsonNode.Parse(Save(file));
+        json[key] = JsonValue.Create(value);
+        Save(file, json.ToJsonString());
+    }
+
+    protected GameManager.User01SaveData Saved() =>
+        JsonUtility.FromJson<GameManager.User01SaveData>(Save("User01SaveData.json"));
+
+    /// <summary>
+    /// The objects kept across scenes: the player's data and the bought tech, with these
+    /// TechUnlocks.json keys set to 1.
+    /// </summary>
+    protected void Persistent(params string[] boughtTech)
+    {
+        foreach (string key in boughtTech) SetSave("TechUnlocks.json", key, 1);
+        new GameObject("userData").AddComponent<userData>();
+        new GameObject("Tech").AddComponent<ChequeoDeMejorasCompradas>();
+    }
+
+    protected static AudioManager Audio(params string[] names)
+    {
+        return Build<AudioManager>(a => a.sounds = Array.ConvertAll(names, n => new Sound { name = n }));
+    }
+
+    /// <summary>
+    /// An enemy prefab as the game's are set up: tag, trigger collider, animator, health bar and
+    /// three death sprites.
+    /// </summary>
+    protected static GameObject EnemyPrefab(string name, Action<EnemyAI> setup = null)
+    {
+        GameObject prefab = Host.Prefab(name);
+        prefab.tag = "Enemy";
+        prefab.AddComponent<Animator>();
+        Collider(prefab, true);
+        EnemyAI ai = prefab.AddComponent<EnemyAI>();
+        Wire(ai);
+        ai.Mass = 1;
+        ai.DeathSprite = new[] { Host.Prefab("Dead1"), Host.Prefab("Dead2"), Host.Prefab("Dead3") };
+        setup?.Invoke(ai);
+        return prefab;
+    }
+
+    /// <summary>
+    /// Adds T to a new object, lets setup set its fields, fills the inspector references left unset
+    /// with plain new objects (a GameObject gets a SpriteRenderer and an Image), then wakes it.
     /// </summary>
     protected static T Build<T>(Action<T> setup = null, GameObject on = null) where T : Component
     {
@@ -44,8 +92,8 @@ public abstract class Scene : IDisposable
         bool wasActive = go.activeSelf;
         go.SetActive(false);
         T script = go.AddComponent<T>();
-        Wire(script);
         setup?.Invoke(script);
+        Wire(script);
         go.SetActive(wasActive);
         return script;
     }
@@ -64,6 +112,11 @@ public abstract class Scene : IDisposable
                 made = new GameObject(f.Name).AddComponent(t);
             if (made != null) f.SetValue(script, made);
         }
+    }
+
+    protected static void Hide(params GameObject[] objects)
+    {
+        foreach (GameObject go in objects) go.SetActive(false);
     }
 
     protected static GameObject Plain(string name)
