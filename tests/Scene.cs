@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -24,6 +25,11 @@ public abstract class Scene : IDisposable
         foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "StreamingAssets")))
             File.Copy(file, Path.Combine(saves, Path.GetFileName(file)));
         Host.SetStreamingAssetsPath(saves);
+        // Statics start afresh with each play of the game.
+        WaveSpawner.EnemiesAlive = WaveSpawnerSurvival.EnemiesAlive = 0;
+        GameManager.Gold = GameManager.killCount = 0;
+        GameManager.GameIsOver = false;
+        PlayerStats.Money = 0;
     }
 
     public void Dispose()
@@ -113,6 +119,11 @@ public abstract class Scene : IDisposable
             if (made != null) f.SetValue(script, made);
         }
     }
+
+    /// <summary>
+    /// How many of these names belong to an active object of the scene.
+    /// </summary>
+    protected static int Found(params string[] names) => names.Count(n => GameObject.Find(n) != null);
 
     protected static void Hide(params GameObject[] objects)
     {
