@@ -106,8 +106,9 @@ public abstract class Scene : IDisposable
 
     protected static void Wire(object script)
     {
-        foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
+            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
             if (f.IsDefined(typeof(HideInInspector)) || f.GetValue(script) is UnityEngine.Object existing && existing != null) continue;
             Type t = f.FieldType;
             object made = null;
