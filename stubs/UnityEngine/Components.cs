@@ -125,8 +125,6 @@ namespace UnityEngine
     {
         public float time;
         public float value;
-
-        public Keyframe(float time, float value) { this.time = time; this.value = value; }
     }
 
     /// <summary>
@@ -135,13 +133,11 @@ namespace UnityEngine
     [System.Serializable]
     public class AnimationCurve
     {
-        public Keyframe[] keys;
-
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+        public Keyframe[] keys = new Keyframe[0];
 
         public float Evaluate(float time)
         {
-            if (keys == null || keys.Length == 0) return 0f;
+            if (keys.Length == 0) return 0f;
             if (time <= keys[0].time) return keys[0].value;
             for (int i = 1; i < keys.Length; i++)
             {
