@@ -12,7 +12,7 @@ namespace UnityEngine
         static readonly Assembly engine = typeof(Object).Assembly;
 
         static bool IsSerialized(FieldInfo f) =>
-            !f.IsInitOnly && !f.Attributes.HasFlag(FieldAttributes.NotSerialized) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
+            !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
 
         /// <summary>
         /// The fields Unity keeps for a type: for a script, its public and [SerializeField] ones;
@@ -25,7 +25,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (t.Assembly == engine ? !f.Attributes.HasFlag(FieldAttributes.NotSerialized) : IsSerialized(f)) yield return f;
+                    if (t.Assembly == engine ? !f.IsNotSerialized : IsSerialized(f)) yield return f;
                 }
             }
         }
@@ -104,7 +104,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
                     if (!IsSerialized(f) && t.Assembly != engine) continue;
-                    if (f.Attributes.HasFlag(FieldAttributes.NotSerialized) || f.IsInitOnly) continue;
+                    if (f.IsNotSerialized || f.IsInitOnly) continue;
                     object inner = Copy(f.GetValue(value), map, depth + 1, out bool keepInner);
                     if (keepInner) f.SetValue(made, inner);
                 }
