@@ -139,7 +139,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in ObjectsIn(root).ToArray())
             {
-                if (go != root && !go.activeSelf) continue;
+                if (!ActiveUnder(go, root)) continue;
                 foreach (Component c in go.components.ToArray())
                 {
                     if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
@@ -147,6 +147,13 @@ namespace UnityEngine
                     else if (mb.enabledSelf && mb.awoken) Disable(mb);
                 }
             }
+        }
+
+        static bool ActiveUnder(GameObject go, GameObject root)
+        {
+            for (Transform t = go.transform; t != root.transform; t = t.parent)
+                if (!t.gameObject.activeSelf) return false;
+            return true;
         }
 
         internal static void EnabledChanged(MonoBehaviour mb, bool nowEnabled)
@@ -257,8 +264,7 @@ namespace UnityEngine
             {
                 if (call.owner.destroyed) invocations.Remove(call);
                 if (!invocations.Contains(call) || time + 1e-6 < call.due) continue;
-                if (call.rate > 0) call.due = Math.Max(call.due + call.rate, time);
-                else invocations.Remove(call);
+                call.due = Math.Max(call.due + call.rate, time);
                 if (!Send(call.owner, call.method))
                     Debug.LogError("Trying to Invoke method: " + call.owner.GetType().Name + "." + call.method + " couldn't be called.");
             }

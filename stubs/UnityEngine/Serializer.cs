@@ -45,7 +45,6 @@ namespace UnityEngine
             if (depth > 7 || target.GetType().Assembly == engine) return;
             foreach (FieldInfo f in SerializedFields(target.GetType()))
             {
-                if (!IsSerialized(f)) continue;
                 Type t = f.FieldType;
                 object value = f.GetValue(target);
                 if (value == null)

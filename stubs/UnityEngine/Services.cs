@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static float time => (float)Engine.time;
         public static float timeSinceLevelLoad => (float)(Engine.time - Engine.levelLoadTime);
-        public static float fixedDeltaTime => Engine.FixedStep;
 
         /// <summary>
         /// Inside FixedUpdate and the physics messages this is the fixed step.
