@@ -43,10 +43,10 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentValue; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
-        internal void SetParent(Transform newParent, bool keepWorld)
+        void SetParent(Transform newParent)
         {
             bool wasActive = gameObject.activeInHierarchy;
             bool wasInScene = gameObject.inScene;
@@ -55,11 +55,8 @@ namespace UnityEngine
             parentValue?.children.Remove(this);
             parentValue = newParent;
             newParent?.children.Add(this);
-            if (keepWorld)
-            {
-                position = worldPosition;
-                rotation = worldRotation;
-            }
+            position = worldPosition;
+            rotation = worldRotation;
             if (wasInScene && gameObject.inScene && wasActive != gameObject.activeInHierarchy)
                 Engine.ActiveChanged(gameObject, gameObject.activeInHierarchy);
         }
