@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The player's saved data, read from StreamingAssets. The first instance survives scene loads,
-/// and any later copy is destroyed.
+/// The player's saved data, read from StreamingAssets. The first instance survives scene loads;
+/// a later copy has it read the save again and is destroyed.
 /// </summary>
 public class userData : MonoBehaviour
 {
@@ -31,10 +31,19 @@ public class userData : MonoBehaviour
         }
         else if (Instance != this)
         {
+            Instance.ReadSave();
             Destroy(gameObject);
             return;
         }
 
+        ReadSave();
+    }
+
+    /// <summary>
+    /// Reads stars, Gold and isFirstGame from the save file, and the gun's stats.
+    /// </summary>
+    void ReadSave()
+    {
         filePath = Application.streamingAssetsPath + "/User01SaveData.json";
         jsonString = File.ReadAllText(filePath);
         GameManager.User01SaveData saveData = JsonUtility.FromJson<GameManager.User01SaveData>(jsonString);

@@ -158,6 +158,18 @@ public class BattleTests : Scene
         Assert.Equal("120", gm.GoldFinalTextWIN.text);
         Assert.Equal("255", gm.StarsFinalTextWIN.text);
         Assert.Equal("10", gm.killCountFinalTextWIN.text);
+
+        // The menu scene wakes its own copy of the player's data; the tech tree spends the stars won.
+        Host.SetBuildList("Menu");
+        Build<GameOver>().Menu();
+        Host.Frame();
+        Build<userData>();
+        TechTreeUnlocks tree = Build<TechTreeUnlocks>();
+        Host.Frame();
+        tree.UnlockTeslaCoilmk1();
+        tree.SaveTechUpgrades();
+        Assert.Equal(252f, Saved().stars);
+        Assert.Equal(120f, Saved().Gold);
     }
 
     [Theory]
