@@ -523,10 +523,9 @@ public class EnemyAI : MonoBehaviour
 
     private IEnumerator Reload()
     {
-        // isReloading is set only after 0.3 s, so FixedUpdate can start several Reload coroutines
-        // during that window.
-        yield return new WaitForSeconds(0.3f);
+        // isReloading is set at once, so FixedUpdate starts no second Reload meanwhile.
         isReloading = true;
+        yield return new WaitForSeconds(0.3f);
         animator.SetTrigger("EnemyIdle");
         yield return new WaitForSeconds(reloadTime);
         currentAmmo = maxAmmo;

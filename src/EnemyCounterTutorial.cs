@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shows the popup after every listed tutorial enemy has been destroyed.
+/// Shows the popup after every listed tutorial enemy has been destroyed or hidden by its death.
 /// </summary>
 public class EnemyCounterTutorial : MonoBehaviour
 {
@@ -27,9 +27,9 @@ public class EnemyCounterTutorial : MonoBehaviour
     void FixedUpdate()
     {
         
-        // A destroyed object compares equal to null under Unity's rules, so this turns true once
-        // all six are gone.
-        if (enemyOne == null && enemyTwo == null && enemyTree == null && enemyFour == null && enemyFive == null && enemySix == null)
+        // An enemy is gone once destroyed (null under Unity's rules) or hidden at the end of its
+        // death, so this turns true once all six are gone.
+        if ((enemyOne == null || !enemyOne.activeInHierarchy) && (enemyTwo == null || !enemyTwo.activeInHierarchy) && (enemyTree == null || !enemyTree.activeInHierarchy) && (enemyFour == null || !enemyFour.activeInHierarchy) && (enemyFive == null || !enemyFive.activeInHierarchy) && (enemySix == null || !enemySix.activeInHierarchy))
         {
             // Starts a new coroutine on every physics step from then on, each turning the popup on
             // after 2 seconds.

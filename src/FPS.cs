@@ -8,7 +8,7 @@ public class FPS : MonoBehaviour
     public GUIStyle textStyle;
 
 void Start () {
-    timeA = Time.timeSinceLevelLoad;
+    timeA = Time.time;
         DontDestroyOnLoad (this);
 }
 
@@ -17,14 +17,14 @@ void Update () {
 
         // Counts frames within a one-second window; at the rollover, lastFPS takes the count plus
         // the current frame.
-        if (Time.timeSinceLevelLoad - timeA <= 1)
+        if (Time.time - timeA <= 1)
 {
     fps++;
 
 }
 else {
     lastFPS = fps +1;
-    timeA = Time.timeSinceLevelLoad;
+    timeA = Time.time;
     fps = 0;
 }
 

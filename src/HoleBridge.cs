@@ -25,7 +25,7 @@ public class HoleBridge : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// After timeInactive: particles, sound 0.1 s later, wreck shown and turret hidden 0.3 s later;
+    /// After timeInactive: particles, sound 0.1 s later, wreck shown and any turret hidden 0.3 s later;
     /// one second later Destroy removes the Node component, not its GameObject.
     /// </summary>
     IEnumerator FX(){
@@ -35,7 +35,8 @@ public class HoleBridge : MonoBehaviour {
         explosionFX.Play();
         yield return new WaitForSeconds(0.3f);
         DestroyedPrefab.SetActive(true);
-        Node.turret.SetActive(false);
+        if (Node.turret != null)
+            Node.turret.SetActive(false);
         yield return new WaitForSeconds(1);
         nodeSrpite.SetActive(false);
         Destroy (Node);

@@ -260,8 +260,10 @@ public class TankAi : MonoBehaviour
     void Laser()
     {
         // Damage scales with step length: 30 × 0.02 = 0.6 per step, or 30 per second.
-        targetEnemy.GetComponent<EnemyAI>().TakeDamage(damageOverTime * Time.deltaTime);
-        Boss1 boss = targetEnemy.GetComponent<Boss1>();
+        EnemyAI enemy = target.GetComponent<EnemyAI>();
+        if (enemy != null)
+            enemy.TakeDamage(damageOverTime * Time.deltaTime);
+        Boss1 boss = target.GetComponent<Boss1>();
         if (boss != null)
             boss.TakeDamage(damageOverTime * Time.deltaTime);
 

@@ -232,9 +232,14 @@ public class EnemyTests : Scene
         Assert.Equal(2, CountShots());
         Host.Run(0.8f);
         Assert.Equal(2, CountShots());
+        // Each reload refills one magazine of exactly maxAmmo.
         Host.Run(1f);
-        Assert.InRange(CountShots(), 4, 6);
-        Host.Run(5f);
+        Assert.Equal(4, CountShots());
+        Host.Run(2f);
+        Assert.Equal(6, CountShots());
+        Host.Run(2f);
+        Assert.Equal(8, CountShots());
+        Host.Run(1f);
         float x = shooter.transform.position.x;
         Host.Run(1f);
         Assert.Equal(x, shooter.transform.position.x, 3);

@@ -188,6 +188,12 @@ public class PlayerTests : Scene
         enemy.gameObject.SetActive(false);
         Host.Run(0.3f);
         Assert.False(tank.lineRenderer.enabled);
+
+        Boss1 boss = Boss(5f, b => b.startSpeed = 0f);
+        boss.gameObject.tag = "Enemy";
+        Host.Run(4f);
+        Assert.True(tank.lineRenderer.enabled);
+        Assert.InRange(boss.heathbar.fillAmount, 0.92f, 0.96f);
     }
 
     [Fact]

@@ -89,6 +89,24 @@ public abstract class Scene : IDisposable
     }
 
     /// <summary>
+    /// A boss whose one waypoint lies far to the left.
+    /// </summary>
+    protected static Boss1 Boss(float x, Action<Boss1> setup)
+    {
+        var path = new GameObject("Waypoints");
+        new GameObject("Point").transform.parent = path.transform;
+        path.transform.GetChild(0).position = new Vector3(-50, 0, 0);
+        path.AddComponent<Waypoints>();
+        GameObject prefab = Host.Prefab("Boss");
+        prefab.AddComponent<Animator>();
+        Collider(prefab, true, 2f);
+        Boss1 template = prefab.AddComponent<Boss1>();
+        setup(template);
+        Wire(template);
+        return UnityEngine.Object.Instantiate(template, new Vector3(x, 0, 0), Quaternion.identity);
+    }
+
+    /// <summary>
     /// Adds T to a new object, lets setup set its fields, fills the inspector references left unset
     /// with plain new objects (a GameObject gets a SpriteRenderer and an Image), then wakes it.
     /// </summary>

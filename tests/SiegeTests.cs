@@ -92,21 +92,6 @@ public class SiegeTests : Scene
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Minion").Length);
     }
 
-    Boss1 Boss(float x, System.Action<Boss1> setup)
-    {
-        var path = new GameObject("Waypoints");
-        new GameObject("Point").transform.parent = path.transform;
-        path.transform.GetChild(0).position = new Vector3(-50, 0, 0);
-        path.AddComponent<Waypoints>();
-        GameObject prefab = Host.Prefab("Boss");
-        prefab.AddComponent<Animator>();
-        Collider(prefab, true, 2f);
-        Boss1 template = prefab.AddComponent<Boss1>();
-        setup(template);
-        Wire(template);
-        return Object.Instantiate(template, new Vector3(x, 0, 0), Quaternion.identity);
-    }
-
     [Fact]
     public void A8_BossHitsTheBaseWhileTouchingItAndPaysItsGoldOnceWhenKilled()
     {

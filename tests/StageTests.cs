@@ -109,13 +109,23 @@ public class StageTests : Scene
     [Fact]
     public void D21_EnemyTutorialShowsItsPopupTwoSecondsAfterAllSixAreGone()
     {
-        EnemyCounterTutorial tutorial = Build<EnemyCounterTutorial>();
+        Persistent();
+        Audio();
+        Build<PlayerStats>();
+        GameObject grunt = EnemyPrefab("Grunt");
+        EnemyAI[] enemies = Enumerable.Range(0, 6).Select(i => Object.Instantiate(grunt, new Vector3(i * 3, 0, 0), Quaternion.identity).GetComponent<EnemyAI>()).ToArray();
+        EnemyCounterTutorial tutorial = Build<EnemyCounterTutorial>(t =>
+        {
+            t.enemyOne = enemies[0].gameObject; t.enemyTwo = enemies[1].gameObject; t.enemyTree = enemies[2].gameObject;
+            t.enemyFour = enemies[3].gameObject; t.enemyFive = enemies[4].gameObject; t.enemySix = enemies[5].gameObject;
+        });
         Host.Frame();
-        GameObject[] enemies = { tutorial.enemyOne, tutorial.enemyTwo, tutorial.enemyTree, tutorial.enemyFour, tutorial.enemyFive, tutorial.enemySix };
-        foreach (GameObject e in enemies.Skip(1)) Object.Destroy(e);
+        foreach (EnemyAI e in enemies.Skip(1)) e.TakeDamage(e.startHealth);
         Host.Run(3f);
         Assert.False(tutorial.popup.activeSelf);
-        Object.Destroy(enemies[0]);
+        enemies[0].TakeDamage(enemies[0].startHealth);
+        Host.Run(0.6f);
+        Assert.False(enemies[0].gameObject.activeSelf);
         Host.Run(1.9f);
         Assert.False(tutorial.popup.activeSelf);
         Host.Run(0.2f);
@@ -246,6 +256,9 @@ public class StageTests : Scene
         node.enabled = false;
         node.turret = Plain("Turret");
         HoleBridge bridge = Build<HoleBridge>(h => { h.Node = node; h.timeInactive = 1.5f; });
+        Node emptyNode = new GameObject("Empty node").AddComponent<Node>();
+        emptyNode.enabled = false;
+        HoleBridge emptyBridge = Build<HoleBridge>(h => h.Node = emptyNode);
         Host.Frame();
         Assert.False(bridge.DestroyedPrefab.activeSelf);
         Assert.False(bridge.FXplay.isPlaying);
@@ -263,6 +276,8 @@ public class StageTests : Scene
         Assert.False(bridge.nodeSrpite.activeSelf);
         Assert.True(node == null);
         Assert.False(nodeObject == null);
+        Assert.False(emptyBridge.nodeSrpite.activeSelf);
+        Assert.True(emptyNode == null);
     }
 
     [Fact]
@@ -296,6 +311,8 @@ public class StageTests : Scene
         FPS fps = Build<FPS>();
         Host.Run(1.5f);
         Assert.InRange(fps.lastFPS, 50, 52);
+        Host.SetBuildList("Menu");
+        Build<GameOver>().Menu();
         Host.Run(2f, 0.05f);
         Assert.InRange(fps.lastFPS, 20, 22);
     }
