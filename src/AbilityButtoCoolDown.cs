@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Keeps Ability1 disabled from Start until Update sees Time.time pass AbilityCoolDown, and
-/// AbilityPress disables it again.
+/// Keeps Ability1 disabled from Start until currentCooldown has counted down to zero, and
+/// AbilityPress disables it again for another AbilityCoolDown seconds.
 /// </summary>
 public class AbilityButtoCoolDown: MonoBehaviour {
 
@@ -21,7 +21,7 @@ public class AbilityButtoCoolDown: MonoBehaviour {
     }
     void Update() {
        
-        if (Time.time > AbilityCoolDown) // Checks to see if enough time has passed so the ability can be used
+        if (currentCooldown <= 0) // Checks to see if enough time has passed so the ability can be used
             AbilityReady(); // Runs the ability is ready code below
         else
             CoolDown(); // Runs the ability is on cool down code below
@@ -30,16 +30,16 @@ public class AbilityButtoCoolDown: MonoBehaviour {
         Ability1.interactable = true; // Makes the button able to be pressed
     }
     void CoolDown() {
-        AbilityCoolDown = AbilityCoolDown -= Time.deltaTime;
+        currentCooldown -= Time.deltaTime;
         // The label shows whole seconds: 2.6 left shows as "3".
-        var round = Mathf.Round(AbilityCoolDown);
+        var round = Mathf.Round(currentCooldown);
         coolDownTextDisplay.text = round.ToString();
-        // With both values at 5 the fill starts at 1 (5 / 5).
+        // The fill drains from 1 to 0: 2.5 of 5 seconds left gives 0.5.
         buttoMask.fillAmount = currentCooldown / AbilityCoolDown;
     }
     public void AbilityPress() {
         Ability1.interactable = false;
-        
+        currentCooldown = AbilityCoolDown;
 
     }
 }

@@ -113,7 +113,7 @@ public class AbilityMisille : MonoBehaviour {
 		for (int i = 0; i < maxAmmo; i++)
         {
 			Rigidbody2D cloneRb = Instantiate(projectile, bulletSpawn.position, Quaternion.identity);
-			cloneRb.AddForce(bulletSpawn.transform.forward * projectileForce);
+			cloneRb.AddForce(bulletSpawn.transform.right * projectileForce);
 			yield return new WaitForSeconds(fireRate);
 			nextFireTime = Time.time + fireRate;
 			currentAmmo--;

@@ -49,8 +49,10 @@ public class Boss1 : MonoBehaviour
     private void OnEnable()
     {
         // OnEnable runs on every activation, so the counters and state are reset here. This
-        // increment is matched by the decrement in KillOnAnimationEnd.
+        // increment is matched by the decrement in KillOnAnimationEnd or GetNextWaypoint.
         WaveSpawner.EnemiesAlive++;
+        isDead = false;
+        wavepointIndex = 0;
         isSpawning = false;
         health = startHealth;
         speed = startSpeed;
@@ -82,7 +84,7 @@ public class Boss1 : MonoBehaviour
         {
             DamageableObject objective = collision.GetComponent<DamageableObject>();
 
-            if (objective != null)
+            if (objective != null && !objective.isDefence)
             {
                 objective.TakeDamage(DoObjectDamage);
             }
@@ -154,9 +156,11 @@ public class Boss1 : MonoBehaviour
 
     void GetNextWaypoint()
     {
-        // Passing the last waypoint destroys the boss without paying goldValue.
+        // Passing the last waypoint destroys the boss without paying goldValue; it no longer
+        // counts as alive.
         if (wavepointIndex >= Waypoints.points.Length - 1)
         {
+            WaveSpawner.EnemiesAlive--;
             Destroy(gameObject);
             return;
         }

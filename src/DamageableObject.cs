@@ -153,8 +153,8 @@ public class DamageableObject : MonoBehaviour
     public void Die()
     {
 
-        // Only these four flag combinations are handled; any other mix leaves the dead object in
-        // place with no effect.
+        // Four flag combinations have their own death path; any other mix removes the object at
+        // once.
         if(hasAnimation && hasAudio && hasVFX)
         {
             StartCoroutine(KillOnAnimationEndFX());
@@ -180,6 +180,10 @@ public class DamageableObject : MonoBehaviour
             StartCoroutine(KillOnAnimationOnly());
         }
 
+        else
+        {
+            Destroy(gameObject);
+        }
 
     }
 

@@ -166,8 +166,8 @@ public class EnemyAI : MonoBehaviour
         // Z follows Y so units lower on screen sort in front of higher ones.
         transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.y * 0.2f);
      
-        // This is cleared every step, so flyer attack loops, which need isColliding, can stop
-        // between trigger events.
+        // This is cleared every step and set again by OnTriggerStay2D while a building still
+        // overlaps, so flyer attack loops, which need isColliding, stop once it is left.
         isColliding = false;
 
         if(isFreeze == true)
@@ -291,6 +291,14 @@ public class EnemyAI : MonoBehaviour
         }
 
 
+    }
+
+    private void OnTriggerStay2D(Collider2D other)
+    {
+        if (other.CompareTag("DamageableObject"))
+        {
+            isColliding = true;
+        }
     }
 
     public void ImFreeze()

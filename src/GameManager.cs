@@ -357,7 +357,7 @@ public class GameManager : MonoBehaviour
         {
             TotalTechPointsToAdd = 750;
         }
-        StartCoroutine(AnimateTextStarsFinalTextWIN());
+        StartCoroutine(AnimateTextStarsFinalTextLOSE());
         starsUser.stars += TotalTechPointsToAdd;
         starsUser.starsBank += TotalTechPointsToAdd;
 

@@ -35,9 +35,8 @@ public class LittlePOPUPS : MonoBehaviour {
     {
         foreach (GameObject popup in popups)
         {
-            // Destroyed, not hidden: after this, pushButton reaches destroyed objects in the
-            // array.
-            Destroy(popup);
+            // Hidden, not destroyed, so pushButton can still show them.
+            popup.SetActive(false);
         }
 
         lockOpen = true;

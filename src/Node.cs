@@ -200,6 +200,7 @@ public class Node : MonoBehaviour
         }
         else
         {
+            notMoneySprite.transform.position = currentSpritePosition;
             notMoneySprite.GetComponent<SpriteRenderer>().enabled = true;
         }     
     }

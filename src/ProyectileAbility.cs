@@ -77,19 +77,17 @@ public class ProyectileAbility : MonoBehaviour
     }
 
     /// <summary>
-    /// A second click after nextFireTime can start an overlapping burst, so ammo can go negative
-    /// before the reload.
+    /// nextFireTime is pushed on before each wait, so a click during the burst starts no second one.
     /// </summary>
     IEnumerator shoot()
     {
         for (int i = 0; i < maxAmmo; i++)
         {
             var cloneRb = Instantiate(projectile, bulletSpawn.position, Quaternion.identity);
-            // In 2D, transform.forward is the z axis, so the force has no x or y unless the spawn
-            // point is rotated.
-            cloneRb.AddForce(bulletSpawn.transform.forward * projectileForce);
-            yield return new WaitForSeconds(fireRate);
+            // In 2D the shot flies along the spawn point's right, as Shoot fires.
+            cloneRb.AddForce(bulletSpawn.transform.right * projectileForce);
             nextFireTime = Time.time + fireRate;
+            yield return new WaitForSeconds(fireRate);
             currentAmmo = currentAmmo - 1;
             
         }

@@ -1177,6 +1177,7 @@ public class TechTreeUnlocks : MonoBehaviour
         // AA mk1 opens both AA mk3 and Wall mk3.
         if (AAmk1 == 1)
         {
+            AAButton.interactable = false;
             AAmk3Button.interactable = true;
             wallmk3Button.interactable = true;
         }

@@ -243,6 +243,11 @@ public class Weapon : MonoBehaviour
 
     public void ReloadButton()
     {
+        // Like R, the button does nothing while a reload runs.
+        if (isReloading)
+        {
+            return;
+        }
         AudioManager.instance.Play("ReloadingPlayer");
         StartCoroutine(Reload());
     }

@@ -37,6 +37,7 @@ public class AbilityTests : Scene
         Assert.False(ability.Ability1.interactable);
         Host.Run(0.2f + 0.1f * missiles);
         Assert.Equal(missiles, Count("Missile"));
+        Assert.True(GameObject.Find("Missile(Clone)").GetComponent<Rigidbody2D>().velocity.x > 0);
         Host.Run(1.2f);
         Assert.False(ability.AbilityMouse.activeSelf);
     }
@@ -143,18 +144,23 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_CooldownButtonStaysOffUntilItsCountdownMeetsTheClock()
+    public void B13_CooldownButtonStaysOffForItsCooldownAfterStartAndAfterEachPress()
     {
         AbilityButtoCoolDown button = Build<AbilityButtoCoolDown>();
         Host.Frame();
         Assert.False(button.Ability1.interactable);
         Assert.Equal("5", button.coolDownTextDisplay.text);
-        Host.Run(2.3f);
+        Host.Run(4.9f);
         Assert.False(button.Ability1.interactable);
-        Host.Run(0.3f);
+        Host.Run(0.2f);
         Assert.True(button.Ability1.interactable);
         button.AbilityPress();
         Assert.False(button.Ability1.interactable);
+        Host.Run(2.5f);
+        Assert.False(button.Ability1.interactable);
+        Assert.Equal(0.5f, button.buttoMask.fillAmount, 1);
+        Host.Run(2.6f);
+        Assert.True(button.Ability1.interactable);
     }
 
     [Fact]
@@ -163,8 +169,11 @@ public class AbilityTests : Scene
         ProyectileAbility ability = Build<ProyectileAbility>(p => { p.projectile = Projectile("Bolt"); p.maxAmmo = 3; p.fireRate = 0.1f; p.reloadTime = 1f; });
         Host.Frame();
         Host.PressButton("Fire1");
+        Host.Run(0.06f);
+        Host.PressButton("Fire1");
         Host.Run(0.5f);
         Assert.Equal(3, Count("Bolt"));
+        Assert.True(GameObject.Find("Bolt(Clone)").GetComponent<Rigidbody2D>().velocity.x > 0);
         Host.PressButton("Fire1");
         Host.Run(0.5f);
         Assert.Equal(3, Count("Bolt"));

@@ -89,11 +89,12 @@ public class SiegeTests : Scene
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Minion").Length);
         Host.Run(3f);
         Assert.True(boss == null);
+        Assert.Equal(0, WaveSpawner.EnemiesAlive);
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Minion").Length);
     }
 
     [Fact]
-    public void A8_BossHitsTheBaseWhileTouchingItAndPaysItsGoldOnceWhenKilled()
+    public void A8_BossHitsTheBaseWhileTouchingItAndPaysItsGoldOnceEachTimeItIsKilled()
     {
         Build<PlayerStats>(p => p.StartMoney = 0);
         Home(0f, 500f);
@@ -111,6 +112,11 @@ public class SiegeTests : Scene
         Assert.Equal(100f, PlayerStats.Money);
         Assert.Equal(-1, WaveSpawnerSurvival.EnemiesAlive);
         Assert.False(boss.gameObject.activeSelf);
+
+        boss.gameObject.SetActive(true);
+        boss.TakeDamage(1000);
+        Host.Run(2f);
+        Assert.Equal(200f, PlayerStats.Money);
     }
 
     [Fact]
@@ -203,6 +209,33 @@ public class SiegeTests : Scene
         Assert.Equal(trigger, unit.GetComponent<Animator>().lastTrigger);
         Host.Run(0.2f);
         Assert.True(unit == null);
+    }
+
+    [Fact]
+    public void A9_ObjectWithoutDeathEffectsIsRemovedAtOnce()
+    {
+        DamageableObject wall = Building(0f);
+        Host.Frame();
+        wall.TakeDamage(1000);
+        Host.Frame();
+        Assert.True(wall == null);
+    }
+
+    [Fact]
+    public void A6_FlyerHitsADefenceWhileOverlappingItAndStopsOnceItLeaves()
+    {
+        Persistent();
+        DamageableObject wall = Building(0f, d => d.startHealth = 1000);
+        EnemyAI bat = Object.Instantiate(EnemyPrefab("Bat", e =>
+        {
+            e.isFlyerUnit = true; e.startSpeedmin = e.startSpeedmax = 0; e.meleeDamage = 10;
+            e.AnimationFireIn = e.AnimationFireOut = 0.1f;
+        }), new Vector3(0.5f, 0, 0), Quaternion.identity).GetComponent<EnemyAI>();
+        Host.Run(1.05f);
+        Assert.Equal(0.95f, wall.healthBar.fillAmount, 2);
+        bat.transform.position = new Vector3(10, 0, 0);
+        Host.Run(1f);
+        Assert.InRange(wall.healthBar.fillAmount, 0.93f, 0.95f);
     }
 
     [Fact]

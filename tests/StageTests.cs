@@ -133,7 +133,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D21_LittlePopupsShowOnEnableUntilDisabledForGood()
+    public void D21_LittlePopupsShowOnEnableUntilDisabledAndStillOnTheButton()
     {
         LittlePOPUPS popups = Build<LittlePOPUPS>(p => p.popups = new[] { Plain("a"), Plain("b") });
         Hide(popups.popups);
@@ -146,8 +146,12 @@ public class StageTests : Scene
         popups.DisablePopupsUpgrade();
         Assert.False(popups.popUpsUpgrade1.activeSelf);
         popups.DisablePopups();
-        Host.Frame();
-        Assert.True(popups.popups.All(p => p == null));
+        Assert.DoesNotContain(popups.popups, p => p.activeSelf);
+        popups.gameObject.SetActive(false);
+        popups.gameObject.SetActive(true);
+        Assert.DoesNotContain(popups.popups, p => p.activeSelf);
+        popups.pushButton();
+        Assert.True(popups.popups.All(p => p.activeSelf));
     }
 
     [Fact]
