@@ -44,22 +44,14 @@ public class AbilityMisille : MonoBehaviour {
 		TechStatus = ChequeoDeMejorasCompradas.Instance;
 		if (TechStatus != null)
 		{
-			if (TechStatus.Misilesmk1 == 0)
+			if (TechStatus.Misilesmk1 == 1)
 			{
-				maxAmmo = maxAmmo;
-			}
-			else if (TechStatus.Misilesmk1 == 1)
-			{
-				maxAmmo = maxAmmo += 2;
+				maxAmmo += 2;
 			}
 
-			if (TechStatus.Misilesmk2 == 0)
+			if (TechStatus.Misilesmk2 == 1)
 			{
-				maxAmmo = maxAmmo;
-			}
-			else if (TechStatus.Misilesmk2 == 1)
-			{
-				maxAmmo = maxAmmo += 3;
+				maxAmmo += 3;
 			}
 
 		}

@@ -50,22 +50,14 @@ public class ClickToMove : MonoBehaviour
                 AbilityCoolDown -= 10;
             }
             // Same upgrades as the missile ability on a base of 2. Both together give 7 rockets.
-            if (TechStatus.Misilesmk1 == 0)
+            if (TechStatus.Misilesmk1 == 1)
             {
-                maxAmmo = maxAmmo;
-            }
-            else if (TechStatus.Misilesmk1 == 1)
-            {
-                maxAmmo = maxAmmo += 2;
+                maxAmmo += 2;
             }
 
-            if (TechStatus.Misilesmk2 == 0)
+            if (TechStatus.Misilesmk2 == 1)
             {
-                maxAmmo = maxAmmo;
-            }
-            else if (TechStatus.Misilesmk2 == 1)
-            {
-                maxAmmo = maxAmmo += 3;
+                maxAmmo += 3;
             }
 
         }

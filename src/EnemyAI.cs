@@ -116,20 +116,12 @@ public class EnemyAI : MonoBehaviour
         ONUPayUpgrade = 1;
         if (TechStatus != null)
         {
-            if (TechStatus.ONUBountymk1 == 0)
-            {
-                ONUPayUpgrade = ONUPayUpgrade;
-            }
-            else if (TechStatus.ONUBountymk1 == 1)
+            if (TechStatus.ONUBountymk1 == 1)
             {
                 ONUPayUpgrade = ONUPayUpgrade + 0.20f;
             }
 
-            if(TechStatus.ONUBountymk2 == 0)
-            {
-                ONUPayUpgrade = ONUPayUpgrade;
-            }
-            else if(TechStatus.ONUBountymk2 == 1)
+            if(TechStatus.ONUBountymk2 == 1)
             {
                 ONUPayUpgrade = ONUPayUpgrade + 0.30f;
 

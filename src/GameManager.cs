@@ -84,24 +84,14 @@ public class GameManager : MonoBehaviour
         //Change Gold value in Level here.
         if (TechStatus != null)
         {
-            if(TechStatus.Goldmk1 == 0)
+            if (TechStatus.Goldmk1 == 1)
             {
                 // Upgrade tiers stack additively: both gold tiers give a multiplier of 1.5.
-                goldInterestUpgrade = goldInterestUpgrade;
-                
-            }
-            else if (TechStatus.Goldmk1 == 1)
-            {
                 goldInterestUpgrade = goldInterestUpgrade + 0.2f;
                 
             }
 
-            if(TechStatus.Goldmk2 == 0)
-            {
-                goldInterestUpgrade = goldInterestUpgrade;
-                
-            }
-            else if(TechStatus.Goldmk2 == 1)
+            if (TechStatus.Goldmk2 == 1)
             {
                 
                 goldInterestUpgrade = goldInterestUpgrade + 0.3f;
@@ -124,24 +114,14 @@ public class GameManager : MonoBehaviour
         //Change Stars value in Level here.
         if (TechStatus != null)
         {
-            if (TechStatus.LABmk1 == 0)
-            {
-                LABUpgrade = LABUpgrade;
-
-            }
-            else if (TechStatus.LABmk1 == 1)
+            if (TechStatus.LABmk1 == 1)
             {
                 // Both lab tiers give 1 + 0.5 + 0.9 = 2.4 times the tech points.
                 LABUpgrade = LABUpgrade + 0.5f;
 
             }
 
-            if (TechStatus.LABmk2 == 0)
-            {
-                LABUpgrade = LABUpgrade;
-
-            }
-            else if (TechStatus.LABmk2 == 1)
+            if (TechStatus.LABmk2 == 1)
             {
 
                 LABUpgrade = LABUpgrade + 0.9f;

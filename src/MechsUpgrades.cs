@@ -55,8 +55,7 @@ public class MechsUpgrades : MonoBehaviour
                         buyUpgrade.Play();
                         mech.Range += 25;
                         mech.RangeLevel += 1;
-                        // The net effect is that Gold drops once by MechRangePrice.
-                        userData.Gold = userData.Gold -= precios.MechRangePrice;
+                        userData.Gold -= precios.MechRangePrice;
                         break;
                     }
                     else
@@ -93,7 +92,7 @@ public class MechsUpgrades : MonoBehaviour
                             buyUpgrade.Play();
                             mech.FireRate += 1;
                             mech.FireRateLevel += 1;
-                            userData.Gold = userData.Gold -= precios.MechFireRatePrice;
+                            userData.Gold -= precios.MechFireRatePrice;
                             break;
                         }
                         else if (string.Equals(SelectedMech, "ABRAXAS", StringComparison.OrdinalIgnoreCase))
@@ -101,7 +100,7 @@ public class MechsUpgrades : MonoBehaviour
                             buyUpgrade.Play();
                             mech.ReloadTime -= 0.3f;
                             mech.FireRateLevel += 1;
-                            userData.Gold = userData.Gold -= precios.MechFireRatePrice;
+                            userData.Gold -= precios.MechFireRatePrice;
                             break;
                         }
                         
@@ -149,7 +148,7 @@ public class MechsUpgrades : MonoBehaviour
                         // This step runs for any matched mech, so a name that is neither KAPPA nor
                         // ABRAXAS still gains a level and pays.
                         mech.ReloadTimeLevel += 1;
-                        userData.Gold = userData.Gold -= precios.MechReloadPrice;
+                        userData.Gold -= precios.MechReloadPrice;
                         break;
                     }
                 }
@@ -179,7 +178,7 @@ public class MechsUpgrades : MonoBehaviour
                             buyUpgrade.Play();
                             mech.MaxAmmo += 15;
                             mech.MaxAmmoLevel += 1;
-                            userData.Gold = userData.Gold -= precios.MechAmmoPrice;
+                            userData.Gold -= precios.MechAmmoPrice;
                             break;
                         }
                         else if(string.Equals(SelectedMech, "ABRAXAS", StringComparison.OrdinalIgnoreCase))
@@ -187,7 +186,7 @@ public class MechsUpgrades : MonoBehaviour
                             buyUpgrade.Play();
                             mech.MaxAmmo += 1;
                             mech.MaxAmmoLevel += 1;
-                            userData.Gold = userData.Gold -= precios.MechAmmoPrice;
+                            userData.Gold -= precios.MechAmmoPrice;
                             UnityEngine.Debug.Log("Mech" + SelectedMech + "AmmoUpgrade Level" + mech.MaxAmmo);
                             break;
                         }
@@ -216,7 +215,7 @@ public class MechsUpgrades : MonoBehaviour
                         buyUpgrade.Play();
                         mech.Damage += 1;
                         mech.DamageLevel += 1;
-                        userData.Gold = userData.Gold -= precios.DamagePrice;
+                        userData.Gold -= precios.DamagePrice;
                         break;
                     }
                 }
