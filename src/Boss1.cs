@@ -150,7 +150,7 @@ public class Boss1 : MonoBehaviour
     //Melee
     void MeleeAttack()
     {
-        Base @base = (Base)FindObjectOfType(typeof(Base));
+        Base @base = FindObjectOfType<Base>();
         @base.TakeDamageBase(meleeDamage);
     }
 

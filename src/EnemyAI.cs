@@ -346,8 +346,8 @@ public class EnemyAI : MonoBehaviour
     {
         animator.SetTrigger("EnemyAttack");
         // Looks up the Base object in the scene on every hit, so it expects exactly one to exist.
-        var frudi = (Base)FindObjectOfType(typeof(Base));
-        frudi.TakeDamageBase(meleeDamage);
+        Base @base = FindObjectOfType<Base>();
+        @base.TakeDamageBase(meleeDamage);
 
         if(AudioAttack.name != null)
         {

@@ -167,7 +167,7 @@ public class FrozenAbility : MonoBehaviour
         for (int i = 0; i < maxAmmo; i++)
         {
 
-            GameObject rocketGO = (GameObject)Instantiate(prefab, firePoint.position, firePoint.rotation);
+            GameObject rocketGO = Instantiate(prefab, firePoint.position, firePoint.rotation);
             rocket Rocket = rocketGO.GetComponent<rocket>();
             if (Rocket != null)
             {

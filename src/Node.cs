@@ -84,8 +84,8 @@ public class Node : MonoBehaviour
         StartCoroutine(activateCollider());
         StartCoroutine(IncomingBlockinNode());
 
-        GameObject deploy = (GameObject)Instantiate(DropPod, GetBuildPosition(), Quaternion.identity);
-        GameObject _turret = (GameObject)Instantiate(blueprint.prefab, GetBuildPosition(), Quaternion.identity);
+        GameObject deploy = Instantiate(DropPod, GetBuildPosition(), Quaternion.identity);
+        GameObject _turret = Instantiate(blueprint.prefab, GetBuildPosition(), Quaternion.identity);
 
         // The drop pod is removed after 5 s.
         Destroy(deploy.gameObject, 5f);
@@ -132,7 +132,7 @@ public class Node : MonoBehaviour
 
 
             //Building the new Upgarde
-            GameObject _turret = (GameObject)Instantiate(turretBlueprint.upgradedPrefab, GetBuildPosition(), Quaternion.identity);
+            GameObject _turret = Instantiate(turretBlueprint.upgradedPrefab, GetBuildPosition(), Quaternion.identity);
             turret = _turret;
 
             //Triggered Upgraded feature
@@ -153,7 +153,7 @@ public class Node : MonoBehaviour
 
                 Destroy(turret);
 
-                GameObject _turretUpgraded2 = (GameObject)Instantiate(turretBlueprint.upgradedPrefab2, GetBuildPosition(), Quaternion.identity);
+                GameObject _turretUpgraded2 = Instantiate(turretBlueprint.upgradedPrefab2, GetBuildPosition(), Quaternion.identity);
                 turret = _turretUpgraded2;
 
                 isUpgraded2 = true; 

@@ -56,7 +56,7 @@ public class Weapon : MonoBehaviour
             instance = this;
         }
 
-        animator = GetComponentInParent(typeof(Animator)) as Animator;
+        animator = GetComponentInParent<Animator>();
 
         if (firePoint == null)
         {
@@ -231,11 +231,11 @@ public class Weapon : MonoBehaviour
     /// </summary>
     void Effect()
     {
-        Transform clone = Instantiate(MuzzeflashPrefab, firePoint.position, firePoint.rotation) as Transform;
+        Transform clone = Instantiate(MuzzeflashPrefab, firePoint.position, firePoint.rotation);
         clone.parent = firePoint;
         float size = Random.Range(0.09f, 0.2f);
         clone.localScale = new Vector3(size, size, size);
-        Transform clone2 = Instantiate(BulletTrailPrefab, firePoint.position, firePoint.rotation) as Transform;
+        Transform clone2 = Instantiate(BulletTrailPrefab, firePoint.position, firePoint.rotation);
         Destroy(clone.gameObject, 0.01f);
         
     }

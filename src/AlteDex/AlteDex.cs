@@ -53,7 +53,7 @@ namespace AlteDex
                 transform.position = rndPos;
 
                 transform.rotation = Random.rotation;
-                transform.localScale = new Vector3(1.0f, 1.0f, 1.0f) * (float)Random.Range(200, 800);
+                transform.localScale = new Vector3(1.0f, 1.0f, 1.0f) * Random.Range(200, 800);
             }
         }
     }

@@ -54,12 +54,12 @@ namespace UnityEngine
         /// <summary>
         /// The first enabled component of that type on an active object of the scene, or null.
         /// </summary>
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
             foreach (Component c in Engine.Components())
             {
-                if (type.IsInstanceOfType(c) && c.gameObject.inScene && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled))
-                    return c;
+                if (c is T found && c.gameObject.inScene && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled))
+                    return found;
             }
             return null;
         }
@@ -147,14 +147,14 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public Component GetComponentInParent(Type type)
+        public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
             {
-                Component c = t.gameObject.GetComponent(type);
+                T c = t.gameObject.GetComponent<T>();
                 if (c != null) return c;
             }
-            return null;
+            return default;
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-        public Component GetComponentInParent(Type type) => go.GetComponentInParent(type);
+        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public bool CompareTag(string tag) => go.tag == tag;
         public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
     }

@@ -30,7 +30,7 @@ namespace UnityEngine
             return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y;
         }
 
-        internal Rigidbody2D attachedRigidbody => (Rigidbody2D)GetComponentInParent(typeof(Rigidbody2D));
+        internal Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
     }
 
     public class BoxCollider2D : Collider2D
