@@ -32,8 +32,7 @@ public class AbilityButtoCoolDown: MonoBehaviour {
     void CoolDown() {
         currentCooldown -= Time.deltaTime;
         // The label shows whole seconds: 2.6 left shows as "3".
-        var round = Mathf.Round(currentCooldown);
-        coolDownTextDisplay.text = round.ToString();
+        coolDownTextDisplay.text = Mathf.Round(currentCooldown).ToString();
         // The fill drains from 1 to 0: 2.5 of 5 seconds left gives 0.5.
         buttoMask.fillAmount = currentCooldown / AbilityCoolDown;
     }

@@ -67,11 +67,10 @@ public class AbilityMisille : MonoBehaviour {
     void Update() {
 		// 1.5 of 3 seconds left shows half filled.
 		abilityCoolDownImage.fillAmount = AbilityCoolDown / AbilityCoolDownStart;
-		var round = Mathf.Round(AbilityCoolDown);
 		if (AbilityCoolDown > 0)
 		{
 			Ability1.interactable = false;
-			coolDownTextDisplay.text = round.ToString();
+			coolDownTextDisplay.text = Mathf.Round(AbilityCoolDown).ToString();
 
 			AbilityCoolDown -= Time.deltaTime;
 		}

@@ -202,7 +202,7 @@ public class Boss1 : MonoBehaviour
             var spawnPosision = new Vector3(Random.Range(-spawnValues.x - 50, spawnValues.x - 80),
                                             Random.Range(-spawnValues.y, spawnValues.y), 0.0f);
 
-            GameObject obj = Instantiate(enemies[randEnemy], spawnPosision + transform.
+            Instantiate(enemies[randEnemy], spawnPosision + transform.
                 TransformPoint(0,0,0), gameObject.transform.rotation);
     }
 

@@ -74,11 +74,10 @@ public class ClickToMove : MonoBehaviour
     void Update()
     {
         abilityCoolDownImage.fillAmount = AbilityCoolDown / AbilityCoolDownStart;
-        var round = Mathf.Round(AbilityCoolDown);
         if (AbilityCoolDown > 0)
         {
             Ability1.interactable = false;
-            coolDownTextDisplay.text = round.ToString();
+            coolDownTextDisplay.text = Mathf.Round(AbilityCoolDown).ToString();
             AbilityCoolDown -= Time.deltaTime;
         }
 

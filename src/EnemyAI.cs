@@ -508,7 +508,7 @@ public class EnemyAI : MonoBehaviour
         yield return new WaitForSeconds(0.02f);
         // Picks one of the first three death sprites, so DeathSprite needs at least three entries.
         randDeathSpritesObj = Random.Range(0, 3);
-        GameObject enemyDeathSprite = Instantiate(DeathSprite[randDeathSpritesObj], this.transform.TransformPoint(0, 0, 0), gameObject.transform.rotation);
+        Instantiate(DeathSprite[randDeathSpritesObj], this.transform.TransformPoint(0, 0, 0), gameObject.transform.rotation);
         yield return new WaitForSeconds(0.02f);
         // Deactivated rather than destroyed so the pool can reuse the instance.
         gameObject.SetActive(false);

@@ -42,10 +42,9 @@ public class Flametrowerwall : MonoBehaviour {
     /// </summary>
     void FixedUpdate() {
         abilityCoolDownImage.fillAmount = AbilityCoolDown / AbilityCoolDownStart;
-        var round = Mathf.Round(AbilityCoolDown);
         if (AbilityCoolDown > 0) {
             Ability1.interactable = false;
-            coolDownTextDisplay.text = round.ToString();
+            coolDownTextDisplay.text = Mathf.Round(AbilityCoolDown).ToString();
 
             AbilityCoolDown -= Time.deltaTime;
         }

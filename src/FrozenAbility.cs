@@ -104,7 +104,6 @@ public class FrozenAbility : MonoBehaviour
     {
         // The fill runs from 1 down to 0 as the cooldown drains; the divisor must not be 0.
         abilityCoolDownImage.fillAmount = AbilityCoolDown / AbilityCoolDownStart;
-        float testing = Mathf.Round(AbilityCoolDown);
         if (AbilityCoolDown > 0)
         {
             Ability1.interactable = false;

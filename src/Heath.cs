@@ -64,7 +64,7 @@ public class Heath : MonoBehaviour
         yield return new WaitForSeconds(0.02f);
         // Integer Range excludes 3, so DeathSprite needs at least three entries.
         randDeathSpritesObj = UnityEngine.Random.Range(0, 3);
-        GameObject enemyDeathSprite = Instantiate(DeathSprite[randDeathSpritesObj],
+        Instantiate(DeathSprite[randDeathSpritesObj],
         transform.TransformPoint(0,0,0), gameObject.transform.rotation);
         yield return new WaitForSeconds(0.02f);
         gameObject.SetActive(false);

@@ -30,13 +30,13 @@ public class MechsSpawner : MonoBehaviour
         // Spawn order: the player after OdinDelay, mech2 0.2 s later, then mech1 0.7 s after that.
         yield return new WaitForSeconds(OdinDelay);
 
-        GameObject _player = Instantiate(player,playerpos, Quaternion.identity);
+        Instantiate(player,playerpos, Quaternion.identity);
         yield return new WaitForSeconds(0.2f);
 
-        GameObject _mech2 = Instantiate(mech2, mech2pos, Quaternion.identity);
+        Instantiate(mech2, mech2pos, Quaternion.identity);
         yield return new WaitForSeconds(0.7f);
 
-        GameObject _mech1 = Instantiate(mech1, mech1pos, Quaternion.identity);
+        Instantiate(mech1, mech1pos, Quaternion.identity);
 
 
     }

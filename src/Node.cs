@@ -85,13 +85,11 @@ public class Node : MonoBehaviour
         StartCoroutine(IncomingBlockinNode());
 
         GameObject deploy = Instantiate(DropPod, GetBuildPosition(), Quaternion.identity);
-        GameObject _turret = Instantiate(blueprint.prefab, GetBuildPosition(), Quaternion.identity);
+        turret = Instantiate(blueprint.prefab, GetBuildPosition(), Quaternion.identity);
 
         // The drop pod is removed after 5 s.
         Destroy(deploy.gameObject, 5f);
 
-
-        turret = _turret;
         turretBlueprint = blueprint;
 
     }
@@ -132,8 +130,7 @@ public class Node : MonoBehaviour
 
 
             //Building the new Upgarde
-            GameObject _turret = Instantiate(turretBlueprint.upgradedPrefab, GetBuildPosition(), Quaternion.identity);
-            turret = _turret;
+            turret = Instantiate(turretBlueprint.upgradedPrefab, GetBuildPosition(), Quaternion.identity);
 
             //Triggered Upgraded feature
             isUpgraded = true;
@@ -153,8 +150,7 @@ public class Node : MonoBehaviour
 
                 Destroy(turret);
 
-                GameObject _turretUpgraded2 = Instantiate(turretBlueprint.upgradedPrefab2, GetBuildPosition(), Quaternion.identity);
-                turret = _turretUpgraded2;
+                turret = Instantiate(turretBlueprint.upgradedPrefab2, GetBuildPosition(), Quaternion.identity);
 
                 isUpgraded2 = true; 
             }

@@ -235,7 +235,7 @@ public class Weapon : MonoBehaviour
         clone.parent = firePoint;
         float size = Random.Range(0.09f, 0.2f);
         clone.localScale = new Vector3(size, size, size);
-        Transform clone2 = Instantiate(BulletTrailPrefab, firePoint.position, firePoint.rotation);
+        Instantiate(BulletTrailPrefab, firePoint.position, firePoint.rotation);
         Destroy(clone.gameObject, 0.01f);
         
     }
