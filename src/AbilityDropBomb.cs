@@ -28,9 +28,9 @@ public class AbilityDropBomb : MonoBehaviour {
 	public void DropBomb()
     {
 		// The bomb always spawns at firePoint with its rotation.
-		GameObject bullecc = Instantiate(bulletPrefab, firePoint.position, firePoint.rotation);
-		Misille BUll = bullecc.GetComponent<Misille>();
-		if (BUll != null)
+		GameObject bomb = Instantiate(bulletPrefab, firePoint.position, firePoint.rotation);
+		Misille missile = bomb.GetComponent<Misille>();
+		if (missile != null)
 		{
 			Debug.Log("target" + target);
 		}

@@ -77,10 +77,10 @@ public class EnemyBullet2 : MonoBehaviour
             {
                 AudioManager.instance.Play(AudioSplashName);
             }
-            Base villager = collision.GetComponent<Base>();
+            Base @base = collision.GetComponent<Base>();
 
             // Uses the base damage value, not the damageWalls value used on walls.
-            villager.TakeDamageBase(damage);
+            @base.TakeDamageBase(damage);
 
             gameObject.SetActive(false);
         }
@@ -88,13 +88,13 @@ public class EnemyBullet2 : MonoBehaviour
 
     void instanciateFX()
     {
-        GameObject culebestia = ObjectPooler.SharedInstance.GetPooledObject(impactEffect.name);
+        GameObject impact = ObjectPooler.SharedInstance.GetPooledObject(impactEffect.name);
 
-        if (culebestia != null)
+        if (impact != null)
         {
-            culebestia.transform.position = transform.position;
-            culebestia.transform.rotation = transform.rotation;
-            culebestia.SetActive(true);
+            impact.transform.position = transform.position;
+            impact.transform.rotation = transform.rotation;
+            impact.SetActive(true);
         }
         
     }

@@ -47,9 +47,9 @@ public class Randomizer
     {
         float totalWeight = 0f;
         
-        foreach (EnemyType boid in types)
+        foreach (EnemyType enemyType in types)
         {
-            totalWeight += boid.weight;
+            totalWeight += enemyType.weight;
         }
         
         float rand = Random.value * totalWeight;

@@ -206,11 +206,11 @@ public class TankAi : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
     {
-        var explosion = other.GetComponent<DamageableObject>();
+        var building = other.GetComponent<DamageableObject>();
 
         if (!isAirUnit)
         {
-            if (other.CompareTag("DamageableObject") && explosion.isDefence)
+            if (other.CompareTag("DamageableObject") && building.isDefence)
             {
                 iscolliding = true;
             }

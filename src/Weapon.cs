@@ -91,10 +91,10 @@ public class Weapon : MonoBehaviour
     {
         //Para desactivar el script del Arma y melee en caso de que se abra el upgrade menu
         GetComponent<Weapon>().enabled = !active;
-        ArmRotation mt = GetComponent<ArmRotation>();
-        if (mt != null)
+        ArmRotation armRotation = GetComponent<ArmRotation>();
+        if (armRotation != null)
         {
-            mt.enabled = !active;
+            armRotation.enabled = !active;
         }
     }
 
@@ -102,10 +102,10 @@ public class Weapon : MonoBehaviour
     {
         //Para desactivar el script del Arma y melee en caso de que se abra el Ability Menu
         GetComponent<Weapon>().enabled = !active;
-        ArmRotation mt = GetComponent<ArmRotation>();
-        if (mt != null)
+        ArmRotation armRotation = GetComponent<ArmRotation>();
+        if (armRotation != null)
         {
-            mt.enabled = !active;
+            armRotation.enabled = !active;
         }
     }
 
@@ -215,10 +215,10 @@ public class Weapon : MonoBehaviour
             }
 
             // A collider with both components takes damage twice.
-            Boss1 enemy2 = hit.collider.GetComponent<Boss1>();
-            if (enemy2 != null)
+            Boss1 boss = hit.collider.GetComponent<Boss1>();
+            if (boss != null)
             {
-                enemy2.TakeDamage(OdinDamage);
+                boss.TakeDamage(OdinDamage);
 
             }
         }
@@ -304,10 +304,10 @@ public class Weapon : MonoBehaviour
 
             }
 
-            Boss1 enemy2 = hit.collider.GetComponent<Boss1>();
-            if (enemy2 != null)
+            Boss1 boss = hit.collider.GetComponent<Boss1>();
+            if (boss != null)
             {
-                enemy2.TakeDamage(OdinDamage);
+                boss.TakeDamage(OdinDamage);
 
             }
 
