@@ -72,7 +72,7 @@ public class NodeUI : MonoBehaviour
 
     public void ToogleNodes()
     {
-        Nodes.SetActive(!Nodes.activeSelf);;
+        Nodes.SetActive(!Nodes.activeSelf);
     }
 
     public void OffNodes()
