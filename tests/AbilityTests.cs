@@ -20,7 +20,7 @@ public class AbilityTests : Scene
     [InlineData(3)]
     [InlineData(5, "Misilesmk1")]
     [InlineData(8, "Misilesmk1", "Misilesmk2")]
-    public void B13_MissileVolleyFiresItsTechCountAfterHalfASecondAndCoolsDownToReady(int missiles, params string[] tech)
+    public void MissileVolleyFiresItsTechCountAfterHalfASecondAndCoolsDownToReady(int missiles, params string[] tech)
     {
         Persistent(tech);
         AbilityMisille ability = Build<AbilityMisille>(a => { a.projectile = Projectile("Missile"); a.fireRate = 0.1f; });
@@ -59,7 +59,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_ClickToMoveAimsOnTheNextClickAndItsRocketsExplodeThere()
+    public void ClickToMoveAimsOnTheNextClickAndItsRocketsExplodeThere()
     {
         MainCamera();
         Persistent();
@@ -91,7 +91,7 @@ public class AbilityTests : Scene
     [Theory]
     [InlineData(7, "Ice", "FrozenRaymk1")]
     [InlineData(13, "Deep ice", "FrozenRaymk1", "FrozenRaymk2")]
-    public void B13_FrozenRayFiresMoreShotsWithItsTech(int shots, string prefab, params string[] tech)
+    public void FrozenRayFiresMoreShotsWithItsTech(int shots, string prefab, params string[] tech)
     {
         MainCamera();
         Persistent(tech);
@@ -111,7 +111,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_RechargeTechMakesClickToMoveAndTheFrozenRayReadyAtOnce()
+    public void RechargeTechMakesClickToMoveAndTheFrozenRayReadyAtOnce()
     {
         Persistent("AbilitesRechargeTimeMk2");
         ClickToMove rockets = Build<ClickToMove>();
@@ -123,7 +123,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_FlameWallLightsHalfASecondAfterThePressForFiveSeconds()
+    public void FlameWallLightsHalfASecondAfterThePressForFiveSeconds()
     {
         Flametrowerwall wall = Build<Flametrowerwall>();
         Host.Frame();
@@ -144,7 +144,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_CooldownButtonStaysOffForItsCooldownAfterStartAndAfterEachPress()
+    public void CooldownButtonStaysOffForItsCooldownAfterStartAndAfterEachPress()
     {
         AbilityButtoCoolDown button = Build<AbilityButtoCoolDown>();
         Host.Frame();
@@ -164,7 +164,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_ProjectileAbilityFiresABurstOnFire1AndReloadsWhenEmpty()
+    public void ProjectileAbilityFiresABurstOnFire1AndReloadsWhenEmpty()
     {
         ProyectileAbility ability = Build<ProyectileAbility>(p => { p.projectile = Projectile("Bolt"); p.maxAmmo = 3; p.fireRate = 0.1f; p.reloadTime = 1f; });
         Host.Frame();
@@ -184,7 +184,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_DropBombDropsItsBombAtFirePointOnFire1()
+    public void DropBombDropsItsBombAtFirePointOnFire1()
     {
         MainCamera();
         AbilityDropBomb ability = Build<AbilityDropBomb>(a => a.bulletPrefab = Shot("Bomb"));
@@ -201,7 +201,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_ShootFiresAlongItsRightWithTheShootersVelocityAdded()
+    public void ShootFiresAlongItsRightWithTheShootersVelocityAdded()
     {
         var shooter = new GameObject("Shooter");
         shooter.transform.rotation = Quaternion.Euler(0, 0, 90);
@@ -216,7 +216,7 @@ public class AbilityTests : Scene
     }
 
     [Fact]
-    public void B13_MissileHomesOnItsTargetAndRemovesItselfWhenTheTargetIsGone()
+    public void MissileHomesOnItsTargetAndRemovesItselfWhenTheTargetIsGone()
     {
         Persistent();
         Audio();

@@ -38,7 +38,7 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void A1_ClickedNodeBuildsTheChosenTurretWhenMoneyAllows()
+    public void ClickedNodeBuildsTheChosenTurretWhenMoneyAllows()
     {
         Economy(150);
         Node node = NewNode(3, 2), other = NewNode(6, 2);
@@ -60,7 +60,7 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void A2_BuiltNodeOpensNodeUiToUpgradeTwiceAndSell()
+    public void BuiltNodeOpensNodeUiToUpgradeTwiceAndSell()
     {
         Economy(500);
         Node node = NewNode(0, 0);
@@ -102,7 +102,7 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void A3_EnemyAtTheBaseLowersItsHpAndTheGameEndsOnce()
+    public void EnemyAtTheBaseLowersItsHpAndTheGameEndsOnce()
     {
         Audio();
         var home = new GameObject("Base") { tag = "Base" };
@@ -139,7 +139,7 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void A4_WinSavesGoldStarsAndKillsAndCountsThemUp()
+    public void WinSavesGoldStarsAndKillsAndCountsThemUp()
     {
         GameManager gm = Ending();
         Base.BaseHP = 480;
@@ -181,7 +181,7 @@ public class BattleTests : Scene
     [InlineData("loss", false, 300f, 90f, "Goldmk1", "Goldmk2")]
     [InlineData("win", false, 300f, 360f, "Goldmk1")]
     [InlineData("win", false, 400f, 500f, "Goldmk1", "Goldmk2")]
-    public void A4_GoldKeptIsAFifthOnALossAThirdInSurvivalAnd100To500OnAWinTimesTheGoldTech(
+    public void GoldKeptIsAFifthOnALossAThirdInSurvivalAnd100To500OnAWinTimesTheGoldTech(
         string ending, bool survival, float gold, float kept, params string[] tech)
     {
         GameManager gm = Ending(survival, tech);
@@ -205,7 +205,7 @@ public class BattleTests : Scene
     [InlineData(500f, 1500, 3, 750f)]
     [InlineData(500f, 0, 3, 600f, "LABmk1", "LABmk2")]
     [InlineData(500f, 0, 3, 375f, "LABmk1")]
-    public void A4_StarsFollowTheBaseHpTiersPlusHalfTheKillsTimesTheLabTechCappedAt750(
+    public void StarsFollowTheBaseHpTiersPlusHalfTheKillsTimesTheLabTechCappedAt750(
         float hp, int kills, int starsShown, float points, params string[] tech)
     {
         GameManager gm = Ending(false, tech);
@@ -218,7 +218,7 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void A4_HouseholdLossGivesOneStarWhateverTheHp()
+    public void HouseholdLossGivesOneStarWhateverTheHp()
     {
         GameManager gm = Ending();
         Host.Frame();
@@ -230,7 +230,7 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void A4_CinematicWinPaysOnlyWhenItsMenuComesUp()
+    public void CinematicWinPaysOnlyWhenItsMenuComesUp()
     {
         GameManager gm = Ending();
         Host.Frame();
@@ -248,7 +248,7 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void A4_InsertKeyLosesAndHomeKeyWins()
+    public void InsertKeyLosesAndHomeKeyWins()
     {
         GameManager gm = Ending();
         Base.BaseHP = 480;

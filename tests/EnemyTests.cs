@@ -45,7 +45,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A5_SurvivalSpawnsPooledWavesOnItsCountdownAndWinsWhenTheTimerRunsOut()
+    public void SurvivalSpawnsPooledWavesOnItsCountdownAndWinsWhenTheTimerRunsOut()
     {
         GameObject grunt = EnemyPrefab("Grunt");
         WaveSpawnerSurvival spawner = Survival(0, new EnemyType { name = "Grunt", enemy = grunt, weight = 1 });
@@ -69,7 +69,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A5_SkipWavePaysTheCountdownsMoneyAndStartsTheNextWave()
+    public void SkipWavePaysTheCountdownsMoneyAndStartsTheNextWave()
     {
         GameObject grunt = EnemyPrefab("Grunt");
         WaveSpawnerSurvival spawner = Survival(0, new EnemyType { name = "Grunt", enemy = grunt, weight = 1 });
@@ -86,7 +86,7 @@ public class EnemyTests : Scene
     [Theory]
     [InlineData(0, "Grunt")]
     [InlineData(1, "Tank")]
-    public void A5_WaveTypesOpenAtTheirWaveStartAndArePickedByWeight(int startWave, string spawned)
+    public void WaveTypesOpenAtTheirWaveStartAndArePickedByWeight(int startWave, string spawned)
     {
         Survival(startWave,
             new EnemyType { name = "Grunt", enemy = EnemyPrefab("Grunt"), waveStart = 0, weight = 0 },
@@ -97,7 +97,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A5_RandomizerGrowsWavesShrinksIntervalsAndPicksByWeight()
+    public void RandomizerGrowsWavesShrinksIntervalsAndPicksByWeight()
     {
         Assert.Equal(5, Randomizer.GetEnemyCount(0));
         Assert.Equal(7, Randomizer.GetEnemyCount(1));
@@ -114,7 +114,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A5_PoolReusesInactiveCopiesAndGrowsOnlyWhenAllowed()
+    public void PoolReusesInactiveCopiesAndGrowsOnlyWhenAllowed()
     {
         GameObject fixedOne = EnemyPrefab("Fixed"), growing = EnemyPrefab("Growing");
         ObjectPooler pool = Pool((fixedOne, 1, false), (growing, 1, true));
@@ -136,7 +136,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A6_KilledEnemyPlaysItsDeathSoundThenPaysTheBountyLeavesASpriteAndGoesBackToThePool()
+    public void KilledEnemyPlaysItsDeathSoundThenPaysTheBountyLeavesASpriteAndGoesBackToThePool()
     {
         Persistent("ONUBountymk1");
         AudioManager audio = Audio("Splat");
@@ -169,7 +169,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A6_KnockbackShrinksWithMass()
+    public void KnockbackShrinksWithMass()
     {
         Persistent();
         Audio();
@@ -182,7 +182,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A6_SlowGroundSlowsGroundUnitsAndATrapFreezesUntilLeft()
+    public void SlowGroundSlowsGroundUnitsAndATrapFreezesUntilLeft()
     {
         Persistent();
         Audio();
@@ -213,7 +213,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A6_RangedUnitStopsAtItsRangePointAndFiresItsAmmoThenReloads()
+    public void RangedUnitStopsAtItsRangePointAndFiresItsAmmoThenReloads()
     {
         Persistent();
         Audio();
@@ -248,7 +248,7 @@ public class EnemyTests : Scene
     static int CountShots() => ObjectPooler.SharedInstance.pooledObjects.Count(o => o.activeSelf);
 
     [Fact]
-    public void A6_ExplosiveUnitHitsTheBaseOnceAndDies()
+    public void ExplosiveUnitHitsTheBaseOnceAndDies()
     {
         Persistent();
         Audio();
@@ -265,7 +265,7 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void A6_HeathEnemyDiesOnceIsCountedAsAKillAndGoesBackToThePool()
+    public void HeathEnemyDiesOnceIsCountedAsAKillAndGoesBackToThePool()
     {
         GameObject go = Host.Prefab("Egg");
         Heath heath = go.AddComponent<Heath>();

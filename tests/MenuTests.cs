@@ -14,7 +14,7 @@ public class MenuTests : Scene
     static void Press(object target, string method) => target.GetType().GetMethod(method).Invoke(target, null);
 
     [Fact]
-    public void C14_MainMenuOpensPanelsWithTheirSoundsQuitsAndLoadsTheGame()
+    public void MainMenuOpensPanelsWithTheirSoundsQuitsAndLoadsTheGame()
     {
         Host.SetBuildList(menuScenes);
         Persistent();
@@ -50,7 +50,7 @@ public class MenuTests : Scene
     [InlineData("Selection", 0.5f, "LevelSelect")]
     [InlineData("Survival", 0f, "Kaiju Survival Alpha")]
     [InlineData("TemporalBotonesMenuLink", 0f, "LevelSelect  botones")]
-    public void C14_MenuButtonsLoadTheirScenesAfterTheirWait(string button, float wait, string scene)
+    public void MenuButtonsLoadTheirScenesAfterTheirWait(string button, float wait, string scene)
     {
         Host.SetBuildList(menuScenes);
         Persistent();
@@ -71,7 +71,7 @@ public class MenuTests : Scene
     };
 
     [Fact]
-    public void C15_LevelSelectLocksTheLevelsNotReachedAndEachStageLoadsAfterHalfASecond()
+    public void LevelSelectLocksTheLevelsNotReachedAndEachStageLoadsAfterHalfASecond()
     {
         Host.SetBuildList(stages);
         string[] buttons =
@@ -97,7 +97,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void C15_GameOverRetriesTheActiveStageOrGoesToTheMenu()
+    public void GameOverRetriesTheActiveStageOrGoesToTheMenu()
     {
         Host.SetBuildList(stages);
         SceneManager.LoadScene("STAGE 1.3 Pokio Limits");
@@ -113,7 +113,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void C16_PlayerDataLoadsTheSaveAndOdinsStatsAndSavesStarsKeepingTheOtherKeys()
+    public void PlayerDataLoadsTheSaveAndOdinsStatsAndSavesStarsKeepingTheOtherKeys()
     {
         SetSave("User01SaveData.json", "stars", 12.5f);
         SetSave("User01SaveData.json", "Gold", 300f);
@@ -154,7 +154,7 @@ public class MenuTests : Scene
         target.GetType().GetFields().Where(f => f.FieldType == typeof(T)).Select(f => (T)f.GetValue(target)).ToArray();
 
     [Fact]
-    public void C16_TechTreeBuysWithStarsOpensTheNextNodesAndSavesTheUnlocks()
+    public void TechTreeBuysWithStarsOpensTheNextNodesAndSavesTheUnlocks()
     {
         SetSave("TechUnlocks.json", "KAPPAunlocked", 1);
         TechTreeUnlocks tree = Tree(10);
@@ -187,7 +187,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void C16_TooFewStarsOnlyPlaysTheNoMoneySound()
+    public void TooFewStarsOnlyPlaysTheNoMoneySound()
     {
         TechTreeUnlocks tree = Tree(2);
         tree.UnlockSHIELDmk1();
@@ -222,7 +222,7 @@ public class MenuTests : Scene
     [InlineData("UnlockSHIELDmk2", "DronesBatteryMk1Button")]
     [InlineData("UnlockDronesBatteryMk1", "FrozenTimeMk1Button")]
     [InlineData("UnlockFrozenRayTimeMk1", "FrozenMk2Button")]
-    public void C16_EachBoughtNodeOpensItsChildren(string bought, string opened)
+    public void EachBoughtNodeOpensItsChildren(string bought, string opened)
     {
         TechTreeUnlocks tree = Tree(100);
         foreach (string unlock in bought.Split(' ')) Press(tree, unlock);
@@ -236,7 +236,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void C17_TechStatusLoadsOnceForTheWholeGameUnderItsOwnNames()
+    public void TechStatusLoadsOnceForTheWholeGameUnderItsOwnNames()
     {
         Host.SetBuildList(menuScenes);
         foreach (string key in new[] { "FrozenRaymk1", "Tanksmk1", "AbilitesRechargeTimeMk2", "teslaCoilmk3" }) SetSave("TechUnlocks.json", key, 1);
@@ -255,7 +255,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void C17_BuildMenuShowsOnlyTheBoughtBuildingsAndTheWall()
+    public void BuildMenuShowsOnlyTheBoughtBuildingsAndTheWall()
     {
         SetSave("TechUnlocks.json", "teslaCoilmk1", 1);
         SetSave("TechUnlocks.json", "Grindermk1", 2);
@@ -278,7 +278,7 @@ public class MenuTests : Scene
     static MechStats Mech(string name) => MechsUpgrades.mechsStats.ListaMechsStats.Single(m => m.Nombre == name);
 
     [Fact]
-    public void C18_MechShopSpendsGoldOnUpgradesShowsTheLevelBoxesSavesAndRefunds()
+    public void MechShopSpendsGoldOnUpgradesShowsTheLevelBoxesSavesAndRefunds()
     {
         MechsUpgrades shop = Shop(500);
         GameObject[] Row() => new[] { Plain("box1"), Plain("box2"), Plain("box3") };
@@ -329,7 +329,7 @@ public class MenuTests : Scene
     [InlineData("ODIN", "UpgradeAmmoMech", "MaxAmmo", 0f, 0f)]
     [InlineData("ODIN", "UpgradeDamageMech", "Damage", 1f, 50f)]
     [InlineData("ODIN", "UpgradeRangeMech", "Range", 25f, 100f)]
-    public void C18_EachMechUpgradeFollowsItsMechsRule(string mech, string upgrade, string stat, float change, float cost)
+    public void EachMechUpgradeFollowsItsMechsRule(string mech, string upgrade, string stat, float change, float cost)
     {
         MechsUpgrades shop = Shop(1000);
         shop.SetSelectedMech(mech);
@@ -341,7 +341,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void C18_UpgradesStopAtLevelThreeAndNeedTheGold()
+    public void UpgradesStopAtLevelThreeAndNeedTheGold()
     {
         MechsUpgrades shop = Shop(1000);
         shop.SetSelectedMech("ODIN");
@@ -360,7 +360,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void C19_UpgradeButtonsShowTheirTextsConfirmAndIconOnSelectAndPointer()
+    public void UpgradeButtonsShowTheirTextsConfirmAndIconOnSelectAndPointer()
     {
         SeleccionDeBotonUpgrade tech = Build<SeleccionDeBotonUpgrade>(s => { s.onIcon = Color.red; s.offIcon = Color.blue; });
         Hide(tech.descripcionTech.gameObject, tech.confirmarUpgrade.gameObject);

@@ -35,7 +35,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void B10_ClickFiresTheGunAtTheMouseWithOdinsDamageAndShakesTheCamera()
+    public void ClickFiresTheGunAtTheMouseWithOdinsDamageAndShakesTheCamera()
     {
         Stage();
         Weapon gun = Gun();
@@ -63,7 +63,7 @@ public class PlayerTests : Scene
     [Theory]
     [InlineData(0f, 1, 1)]
     [InlineData(4f, 4, 5)]
-    public void B10_HeldFire1RepeatsOnlyWithAFireRate(float fireRate, int fewest, int most)
+    public void HeldFire1RepeatsOnlyWithAFireRate(float fireRate, int fewest, int most)
     {
         Stage();
         SetOdin("FireRate", fireRate);
@@ -87,7 +87,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void B10_GunReloadsWhenEmptyOnRAndOnItsButtonAndIgnoresFireMeanwhile()
+    public void GunReloadsWhenEmptyOnRAndOnItsButtonAndIgnoresFireMeanwhile()
     {
         Stage();
         SetOdin("MaxAmmo", 2);
@@ -118,7 +118,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void B10_DeployMenuTurnsTheGunAndArmOffAndGameOverStopsIt()
+    public void DeployMenuTurnsTheGunAndArmOffAndGameOverStopsIt()
     {
         Stage();
         Weapon gun = Gun();
@@ -155,7 +155,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void B11_TankTargetsTheNearestEnemyInRangeFiresSeekingBulletsAndLeavesAfterItsTime()
+    public void TankTargetsTheNearestEnemyInRangeFiresSeekingBulletsAndLeavesAfterItsTime()
     {
         Stage();
         EnemyAI near = Target(6f), far = Target(9f), outOfRange = Target(-30f);
@@ -175,7 +175,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void B11_LaserTankBurnsItsTargetAndDrawsTheBeam()
+    public void LaserTankBurnsItsTargetAndDrawsTheBeam()
     {
         Stage();
         EnemyAI enemy = Target(5f);
@@ -197,7 +197,7 @@ public class PlayerTests : Scene
     }
 
     [Fact]
-    public void B11_BulletWhoseTargetIsGoneExplodesOnceAndReturnsToThePool()
+    public void BulletWhoseTargetIsGoneExplodesOnceAndReturnsToThePool()
     {
         Stage();
         EnemyAI nearby = Target(0.5f);
@@ -219,7 +219,7 @@ public class PlayerTests : Scene
     [Theory]
     [InlineData(false, 20f)]
     [InlineData(true, 40f)]
-    public void B12_DroneLasersTheNearestEnemyBulletReloadsAndLivesByItsBattery(bool battery, float life)
+    public void DroneLasersTheNearestEnemyBulletReloadsAndLivesByItsBattery(bool battery, float life)
     {
         Stage(battery ? new[] { "DronesBatterymk1" } : new string[0]);
         var shell = new GameObject("Shell") { tag = "EnemyBullet" };

@@ -23,7 +23,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A7_EnemyBulletHitsDefencesAndTheBaseLeavesItsImpactAndCanBeShotDown()
+    public void EnemyBulletHitsDefencesAndTheBaseLeavesItsImpactAndCanBeShotDown()
     {
         Persistent();
         Audio("Splash");
@@ -61,7 +61,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A8_BossWalksItsWaypointsSpawnsAtEachStopAndLeavesAfterTheLast()
+    public void BossWalksItsWaypointsSpawnsAtEachStopAndLeavesAfterTheLast()
     {
         var path = new GameObject("Waypoints");
         foreach (float x in new[] { 5f, 0f })
@@ -94,7 +94,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A8_BossHitsTheBaseWhileTouchingItAndPaysItsGoldOnceEachTimeItIsKilled()
+    public void BossHitsTheBaseWhileTouchingItAndPaysItsGoldOnceEachTimeItIsKilled()
     {
         Build<PlayerStats>(p => p.StartMoney = 0);
         Home(0f, 500f);
@@ -120,7 +120,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A8_BossEggHatchesOnePooledEnemyAndCloses()
+    public void BossEggHatchesOnePooledEnemyAndCloses()
     {
         Persistent();
         Audio();
@@ -144,7 +144,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A9_ShieldTakesDamageFirstThenHealthUntilTheBuildingFalls()
+    public void ShieldTakesDamageFirstThenHealthUntilTheBuildingFalls()
     {
         DamageableObject wall = Building(0f, d =>
         {
@@ -172,7 +172,7 @@ public class SiegeTests : Scene
     [Theory]
     [InlineData(false, 100f)]
     [InlineData(true, 37.037f)]
-    public void A9_TankArmourTechDividesTheDamage(bool armourBought, float lost)
+    public void TankArmourTechDividesTheDamage(bool armourBought, float lost)
     {
         Persistent(armourBought ? new[] { "TanksArmormk1" } : new string[0]);
         DamageableObject tank = Building(0f, d => { d.isUnit = true; d.UnitName = "Tank"; d.startHealth = 1000; });
@@ -186,7 +186,7 @@ public class SiegeTests : Scene
     [InlineData(true, false, false, 5f, "Die")]
     [InlineData(true, true, false, 12f, "Die")]
     [InlineData(true, true, true, 9f, "Death")]
-    public void A9_AnimatedDeathPathsRemoveTheObjectAfterTheirWaits(bool animation, bool audio, bool vfx, float removedAfter, string trigger)
+    public void AnimatedDeathPathsRemoveTheObjectAfterTheirWaits(bool animation, bool audio, bool vfx, float removedAfter, string trigger)
     {
         DamageableObject unit = Building(0f, d =>
         {
@@ -212,7 +212,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A9_ObjectWithoutDeathEffectsIsRemovedAtOnce()
+    public void ObjectWithoutDeathEffectsIsRemovedAtOnce()
     {
         DamageableObject wall = Building(0f);
         Host.Frame();
@@ -222,7 +222,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A6_FlyerHitsADefenceWhileOverlappingItAndStopsOnceItLeaves()
+    public void FlyerHitsADefenceWhileOverlappingItAndStopsOnceItLeaves()
     {
         Persistent();
         DamageableObject wall = Building(0f, d => d.startHealth = 1000);
@@ -239,7 +239,7 @@ public class SiegeTests : Scene
     }
 
     [Fact]
-    public void A9_ShieldRegeneratesEachStepUpToItsMaximum()
+    public void ShieldRegeneratesEachStepUpToItsMaximum()
     {
         DamageableObject wall = Building(0f, d => { d.HasShield = true; d.startShield = 100; d.baseShieldRegen = 2; d.baseShieldMax = 110; });
         Host.Frame();

@@ -20,7 +20,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D20_TrapAreaOffersTwoTrapsPlacesThemUntilFourAndATrapSells()
+    public void TrapAreaOffersTwoTrapsPlacesThemUntilFourAndATrapSells()
     {
         MainCamera();
         GameObject area = Clickable("Area", 0, 0, out BoxCollider2D areaCollider);
@@ -81,7 +81,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D21_BuildTutorialCountsFourWallsThenWaitsForTheUpgradedWall()
+    public void BuildTutorialCountsFourWallsThenWaitsForTheUpgradedWall()
     {
         int closed = 0;
         CounterBuildTutorial tutorial = Build<CounterBuildTutorial>();
@@ -107,7 +107,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D21_EnemyTutorialShowsItsPopupTwoSecondsAfterAllSixAreGone()
+    public void EnemyTutorialShowsItsPopupTwoSecondsAfterAllSixAreGone()
     {
         Persistent();
         Audio();
@@ -133,7 +133,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D21_LittlePopupsShowOnEnableUntilDisabledAndStillOnTheButton()
+    public void LittlePopupsShowOnEnableUntilDisabledAndStillOnTheButton()
     {
         LittlePOPUPS popups = Build<LittlePOPUPS>(p => p.popups = new[] { Plain("a"), Plain("b") });
         Hide(popups.popups);
@@ -155,7 +155,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D22_CinematicMirrorsItsFlagsEachSecondAndHandsOverAtTheEnd()
+    public void CinematicMirrorsItsFlagsEachSecondAndHandsOverAtTheEnd()
     {
         var root = new GameObject("Cinematic");
         CinematicManager cinematic = Build<CinematicManager>(c =>
@@ -197,7 +197,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D22_AnimationTriggersFireEachSecondAndClearTheirFirstFlags()
+    public void AnimationTriggersFireEachSecondAndClearTheirFirstFlags()
     {
         CinemaAnimationTrigger trigger = Build<CinemaAnimationTrigger>(t =>
         {
@@ -215,7 +215,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D22_MechsFlyOutAndTheSpawnerDeploysThePlayerAndTwoMechsInTurn()
+    public void MechsFlyOutAndTheSpawnerDeploysThePlayerAndTwoMechsInTurn()
     {
         GameObject Mech(string name, string tag)
         {
@@ -251,7 +251,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D22_RainStartsAfterItsTimeAndTheBridgeBlowsUpItsNode()
+    public void RainStartsAfterItsTimeAndTheBridgeBlowsUpItsNode()
     {
         LluviaOn rain = Build<LluviaOn>(l => l.time = 1f);
         Hide(rain.lluviaPrefab);
@@ -285,7 +285,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D23_EachDestroyedApartmentOpensItsNodeAndAllNineEndTheGameOnce()
+    public void EachDestroyedApartmentOpensItsNodeAndAllNineEndTheGameOnce()
     {
         Persistent();
         GameManager gm = Build<GameManager>();
@@ -310,7 +310,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D24_FpsCountsTheFramesOfEachSecond()
+    public void FpsCountsTheFramesOfEachSecond()
     {
         FPS fps = Build<FPS>();
         Host.Run(1.5f);
@@ -322,7 +322,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D24_WigglesStayNearTheirHomeAndGotoMouseWalksToTheClick()
+    public void WigglesStayNearTheirHomeAndGotoMouseWalksToTheClick()
     {
         MainCamera();
         var wiggler = new GameObject("Wiggle");
@@ -350,7 +350,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D24_PooledEffectHidesItselfAfterItsTimeOnEachActivation()
+    public void PooledEffectHidesItselfAfterItsTimeOnEachActivation()
     {
         SetInactive effect = Build<SetInactive>(s => s.timeInactive = 1f);
         Host.Run(0.9f);
@@ -369,7 +369,7 @@ public class StageTests : Scene
     }
 
     [Fact]
-    public void D24_AlteDexExamplesBurnTurnCircleFlyAndAnnounce()
+    public void AlteDexExamplesBurnTurnCircleFlyAndAnnounce()
     {
         var turret = new GameObject("Turret");
         var part = new GameObject("Part");
