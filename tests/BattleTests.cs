@@ -133,6 +133,7 @@ public class BattleTests : Scene
     GameManager Ending(bool survival = false, params string[] tech)
     {
         Persistent(tech);
+        Build<Base>();
         GameManager gm = Build<GameManager>(g => g.isSurvivialStage = survival);
         Hide(gm.Star1, gm.Star2, gm.Star3, gm.gameOverUI, gm.completeLevelUI, gm.CinematicEndingWinGO);
         return gm;

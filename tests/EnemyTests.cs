@@ -31,6 +31,7 @@ public class EnemyTests : Scene
         Audio();
         Build<PlayerStats>(p => p.StartMoney = 0);
         Pool(types.Select(t => (t.enemy, 10, true)).ToArray());
+        Build<Base>();
         GameManager gm = Build<GameManager>(g => g.isSurvivialStage = true);
         Hide(gm.completeLevelUI, gm.gameOverUI);
         return Build<WaveSpawnerSurvival>(w =>

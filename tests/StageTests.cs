@@ -288,6 +288,7 @@ public class StageTests : Scene
     public void EachDestroyedApartmentOpensItsNodeAndAllNineEndTheGameOnce()
     {
         Persistent();
+        Build<Base>();
         GameManager gm = Build<GameManager>();
         Hide(gm.gameOverUI);
         NodosApartments block = Build<NodosApartments>(n => n.gameManager = gm);
